@@ -1,21 +1,8 @@
 using UnityEngine;
 
-public class DataController : MonoBehaviour
+public partial class DataController : MonoBehaviour
 {
     public static DataController instance;
 
-    public int currLevel;
-    public int highestLevel;
     public int startLvl;
-
-    private void Awake()
-    {
-        if (instance)
-            DestroyImmediate(gameObject);
-        else
-        {
-            instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-    }
 }

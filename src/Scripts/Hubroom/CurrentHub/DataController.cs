@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.IO;
 
-public class DataController : MonoBehaviour
+public partial class DataController : MonoBehaviour
 {
     public bool music = true;
     public bool sfx = true;
