@@ -168,6 +168,18 @@ public class JobTests : Play
     }
 
     [Fact]
+    public void Job9_AClickJumpsOnlyWithThePointerOverThePlayArea()
+    {
+        Level(1);
+        Run("editor off", "frames 5", "pointer MovementBackground", "click 400 300", "frames 10");
+        Assert.Contains("Sound: Jump", Printed());
+        Assert.True(Player.y > 1);
+        Run("frames 120", "pointer", "click 400 300", "frames 10");
+        Assert.DoesNotContain("Sound: Jump", Printed());
+        Assert.Equal(0.5f, Player.y, 2);
+    }
+
+    [Fact]
     public void Job10And12_OneDataAndOneMusicKeptAcrossScenes()
     {
         File.WriteAllText(SaveFile, "{\"music\":false,\"sfx\":true,\"currLevel\":1,\"highestLevel\":0,\"money\":5,\"topScore\":0}");

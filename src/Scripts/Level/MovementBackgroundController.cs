@@ -20,12 +20,12 @@ public class MovementBackgroundController : MonoBehaviour, IPointerEnterHandler,
     public void OnPointerEnter(PointerEventData eventData)
     {
         Debug.Log("The cursor entered the selectable UI element.");
-        pc.inBounds = true;
+        pc.jumpInBounds = true;
     }
 
     public void OnPointerExit(PointerEventData eventData)
     {
         Debug.Log("cursor exit");
-        pc.inBounds = false;
+        pc.jumpInBounds = false;
     }
 }
