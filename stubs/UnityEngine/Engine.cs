@@ -30,9 +30,9 @@ namespace UnityEngine
                 foreach (var b in fresh.Where(b => !b.awoken && !b.dead)) { b.awoken = true; Call(b, "Awake"); }
                 foreach (var b in fresh.Where(b => !b.dead)) { b.started = true; Call(b, "Start"); }
             }
-            foreach (var b in Behaviours(b => b.started && !b.dead)) Call(b, "FixedUpdate");
+            foreach (var b in Behaviours(b => b.started)) Call(b, "FixedUpdate");
             Physics2D.Step(Time.deltaTime);
-            foreach (var b in Behaviours(b => b.started && !b.dead)) Call(b, "Update");
+            foreach (var b in Behaviours(b => b.started)) Call(b, "Update");
             foreach (var c in coroutines.ToList())
                 if (c.owner.dead || !c.routine.MoveNext()) coroutines.Remove(c);
             Input.EndFrame();
