@@ -254,8 +254,11 @@ public class JobTests : Play
     [Fact]
     public void Job17_APlatformEveryTwoSecondsMovesLeft()
     {
-        Run("scene Rooms", "frames 110");
+        Run("scene Rooms");
+        while (!Engine.objects.Any(o => o.name == "Platform(Clone)")) Run("frames 1");
         var platform = Obj("Platform(Clone)");
+        Assert.Equal(0, platform.transform.position.z);  // on the world's plane, in front of the camera
+        Run("frames 8");
         Assert.InRange(platform.transform.position.x, 7, 800 * 5 / 480f);
         var size = platform.GetComponent<SpriteRenderer>().size;
         Assert.InRange(size.x, 5, 29);

@@ -17,7 +17,7 @@ public class PlatformSpawner : MonoBehaviour
         if(Time.time - lastTime > 2f)
         {
             lastTime = Time.time;
-            Vector3 spawnPosition = new Vector3(Screen.width, Random.Range(0, Screen.height));
+            Vector3 spawnPosition = new Vector3(Screen.width, Random.Range(0, Screen.height), -Camera.main.transform.position.z);
             spawnPosition = Camera.main.ScreenToWorldPoint(spawnPosition);
             GameObject platform = Instantiate(platformObj, spawnPosition, Quaternion.identity);
             platform.GetComponent<SpriteRenderer>().size = new Vector2(Random.Range(5, 30), PLAT_HEIGHT);
