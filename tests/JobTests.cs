@@ -255,7 +255,7 @@ public class JobTests : Play
     public void Job17_APlatformEveryTwoSecondsMovesLeft()
     {
         Run("scene Rooms");
-        while (!Engine.objects.Any(o => o.name == "Platform(Clone)")) Run("frames 1");
+        for (int frame = 0; frame < 110 && !Engine.objects.Any(o => o.name == "Platform(Clone)"); frame++) Run("frames 1");
         var platform = Obj("Platform(Clone)");
         Assert.Equal(0, platform.transform.position.z);  // on the world's plane, in front of the camera
         Run("frames 8");
