@@ -1,4 +1,4 @@
-// One test a job of JOBS.md, played from the example's scenes as its commands do, then the rules the jobs rest on.
+// One test a job of the game, played from the example's scenes as its commands do, then the rules the jobs rest on.
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -31,7 +31,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job1_ALevelIsSetUpFromTheTable()
+    public void ALevelIsSetUpFromTheTable()
     {
         Level(4);
         Assert.Equal(("Start\n---\n50 Cals", "Goal\n---\n450 Cals", "Goal: 450", "Cals: 50"),
@@ -43,7 +43,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job2_WalkingIntoAFoodEatsIt()
+    public void WalkingIntoAFoodEatsIt()
     {
         Level(1);
         Run("press RightArrow", "frames 70");
@@ -70,7 +70,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job3_AClickOnAFoodShowsItsLabelAboveIt()
+    public void AClickOnAFoodShowsItsLabelAboveIt()
     {
         Level(1);
         Vector3 food = Obj("Chicken(Clone)").transform.position;
@@ -81,7 +81,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job4_ReachingTheEndWithTheGoalWins()
+    public void ReachingTheEndWithTheGoalWins()
     {
         Level(1);
         Run("press RightArrow", "frames 130");
@@ -113,7 +113,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job5_CaloriesBelowZeroLose()
+    public void CaloriesBelowZeroLose()
     {
         Level(6);
         Run("press RightArrow", "frames 40");
@@ -126,7 +126,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job6_NextRetryAndMenu()
+    public void NextRetryAndMenu()
     {
         Level(1);
         Run("press G", "frames 1", "button Next", "frames 60");
@@ -138,7 +138,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job7_KeyboardMovesJumpsAndLands()
+    public void KeyboardMovesJumpsAndLands()
     {
         Level(1);
         Run("frames 5", "press Space", "frames 10");
@@ -153,7 +153,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job8_TouchesAndButtonsMoveAndJump()
+    public void TouchesAndButtonsMoveAndJump()
     {
         Level(1);
         Run("editor off", "touch 50 50", "frames 10");
@@ -168,7 +168,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job9_AClickJumpsOnlyWithThePointerOverThePlayArea()
+    public void AClickJumpsOnlyWithThePointerOverThePlayArea()
     {
         Level(1);
         Run("editor off", "frames 5", "pointer MovementBackground", "click 400 300", "frames 10");
@@ -180,7 +180,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job10And12_OneDataAndOneMusicKeptAcrossScenes()
+    public void OneDataAndOneMusicKeptAcrossScenes()
     {
         File.WriteAllText(SaveFile, "{\"music\":false,\"sfx\":true,\"currLevel\":1,\"highestLevel\":0,\"money\":5,\"topScore\":0}");
         Run("scene Hub", "frames 1");
@@ -194,7 +194,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job11_TogglingMusicSetsItsVolumeAndIconAndIsSaved()
+    public void TogglingMusicSetsItsVolumeAndIconAndIsSaved()
     {
         Run("scene Hub", "frames 1", "button Music");
         Assert.Equal(0, Obj("Background Music").GetComponent<AudioSource>().volume);
@@ -206,7 +206,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job13_EffectsPlayAtTheSfxVolume()
+    public void EffectsPlayAtTheSfxVolume()
     {
         Run("scene Hub", "frames 1", "button Level 1");
         Assert.Contains("Sound: Selection at volume 1", Printed());
@@ -215,7 +215,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job14_ScenesFadeInFadeOutAndFadePartly()
+    public void ScenesFadeInFadeOutAndFadePartly()
     {
         Run("scene Hub", "frames 1");
         var fade = Obj("Fade").GetComponent<Image>();
@@ -231,7 +231,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job15_LevelSelectUnlocksUpToHighestLevelAndPlaysTheChoice()
+    public void LevelSelectUnlocksUpToHighestLevelAndPlaysTheChoice()
     {
         File.WriteAllText(SaveFile, "{\"music\":true,\"sfx\":true,\"currLevel\":1,\"highestLevel\":2,\"money\":10,\"topScore\":0}");
         Run("scene Hub", "frames 1");
@@ -242,7 +242,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job16_KeyNAddsARoomJustRightOfTheCurrentOne()
+    public void KeyNAddsARoomJustRightOfTheCurrentOne()
     {
         Run("scene Rooms", "frames 1", "press N", "frames 1");
         var backgrounds = Engine.objects.Where(o => o.name == "Background").Select(o => o.transform.position).ToList();
@@ -252,7 +252,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job17_APlatformEveryTwoSecondsMovesLeft()
+    public void APlatformEveryTwoSecondsMovesLeft()
     {
         Run("scene Rooms");
         for (int frame = 0; frame < 110 && !Engine.objects.Any(o => o.name == "Platform(Clone)"); frame++) Run("frames 1");
@@ -271,7 +271,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job18_FoodsSpinInPlace()
+    public void FoodsSpinInPlace()
     {
         Level(1);
         var food = Obj("Chicken(Clone)").transform;

@@ -1,4 +1,4 @@
-// Job 10: keep progress, through DataController on the engine stand-in.
+// Keeping progress, through DataController on the engine stand-in.
 using System.IO;
 using UnityEngine;
 using Xunit;
