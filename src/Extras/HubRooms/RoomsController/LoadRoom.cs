@@ -26,7 +26,6 @@ public class LoadRoom : MonoBehaviour
             GameObject createRoom = Instantiate(room1);
             GameObject currBackground = currRoom.transform.GetChild(0).gameObject;
             GameObject newBackground = createRoom.transform.GetChild(0).gameObject;
-            Vector3 currRoomScreenPos = Camera.main.WorldToScreenPoint(currBackground.transform.position);
             float offSetX = newBackground.GetComponent<SpriteRenderer>().bounds.size.x / 2
                 + currBackground.GetComponent<SpriteRenderer>().bounds.size.x / 2;
 
